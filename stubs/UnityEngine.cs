@@ -230,7 +230,7 @@ namespace UnityEngine {
 
 
         // Replaces the loaded scene now: its objects are built, then woken.
-        public static void Load(Scene scene) {
+        static void Load(Scene scene) {
             pending = null;
             loaded = new Scene { name = scene.name, path = scene.path, buildIndex = scene.buildIndex };
             Console.WriteLine("load scene " + scene.buildIndex + " " + scene.name);
