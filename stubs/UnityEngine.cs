@@ -228,7 +228,6 @@ namespace UnityEngine {
         public static void AddScene(string name, string path, Action objects) =>
             build.Add(new Scene { name = name, path = path, buildIndex = build.Count, objects = objects });
 
-
         // Replaces the loaded scene now: its objects are built, then woken.
         static void Load(Scene scene) {
             pending = null;
