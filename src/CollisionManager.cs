@@ -103,6 +103,6 @@ public class CollisionManager : MonoBehaviour {
     }
     public void c_Hair()
     {
-        GameObject crosshair_tmp = Instantiate(crosshair, transform.position, transform.rotation) as GameObject;
+        Instantiate(crosshair, transform.position, transform.rotation);
     }
 }

@@ -71,6 +71,6 @@ public class FuelDecrease : MonoBehaviour {
     }
     public void c_Hair()
     {
-        GameObject crosshair_tmp = Instantiate(crosshair, transform.position, transform.rotation) as GameObject;
+        Instantiate(crosshair, transform.position, transform.rotation);
     }
 }

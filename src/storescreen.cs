@@ -53,7 +53,7 @@ public class storescreen : MonoBehaviour {
 	{
 		// Rewritten every frame so the label follows point changes made by purchases or rewarded
 		// ads.
-		totalScore.text = string.Empty + PlayerPrefs.GetInt("totalpoints").ToString();
+		totalScore.text = PlayerPrefs.GetInt("totalpoints").ToString();
 	}
 
 
