@@ -1,4 +1,4 @@
-// One short test a job of shared/JOBS.md, then the rules the jobs rest on. Each test is a new run
+// A test for each thing a player can do, then the rules those rest on. Each test is a new run
 // of the start (no PlayerPrefs.txt, scene 0 loaded) fed the start's own commands.
 using System;
 using System.IO;
