@@ -20,11 +20,11 @@ public class storescreen : MonoBehaviour {
 	 public GameObject mainmenu;
     public GameObject NetworkPanel;
     public GameObject noMoney;
+    static  storescreen _instance;
     /// <summary>
     /// Start overwrites Instance with the latest storescreen; a second one in a scene replaces the
     /// first.
     /// </summary>
-    static  storescreen _instance;
     public static storescreen Instance;
 
     private void Start()
